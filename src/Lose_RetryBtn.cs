@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Lose_RetryBtn : MonoBehaviour {
+    
+    /// <summary>
+    /// Forwards the click to UIController.instance, which must already exist.
+    /// </summary>
+    void OnClick()
+    {
+       UIController.instance.lose_retryBtnClick();
+    }
+}

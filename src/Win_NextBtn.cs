@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// NGUI calls OnClick; the click is passed to UIController's win handler.
+/// </summary>
+public class Win_NextBtn : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        UIController.instance.win_nextBtnClick();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class main_MoreBtn : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        UI_Playing.instance.main_moreBtnClick();
+    }
+}
