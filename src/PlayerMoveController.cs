@@ -78,9 +78,9 @@ public class PlayerMoveController : MonoBehaviour
 				}
 				Touch touch = Input.GetTouch (0);
 
-				// The screen's width spans -0.6 to 0.6 of the opponent's half, inside its ±0.76 edges.
+				// The screen's width spans the opponent's half, from edge to edge at ±0.76.
 				float fingerX = touch.position.x / Screen.width;
-				desPointTransform.position = new Vector3 ((fingerX * 2 - 1) * 0.6f, desPointTransform.position.y, desPointTransform.position.z);
+				desPointTransform.position = new Vector3 ((fingerX * 2 - 1) * 0.76f, desPointTransform.position.y, desPointTransform.position.z);
 
 				if (touch.phase == TouchPhase.Began) {
 						flag_fingerMoved = false;

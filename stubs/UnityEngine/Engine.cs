@@ -160,7 +160,7 @@ namespace UnityEngine
             if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); return; }
             var go = (GameObject)o;
             foreach (Transform child in go.transform.children.ToList()) Kill(child.gameObject);
-            go.transform.SetParent(null);
+            go.transform.SetParent(null, false);
             go.destroyed = true;
             foreach (Component comp in go.components) comp.destroyed = true;
             objects.Remove(go);

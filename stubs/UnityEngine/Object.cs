@@ -44,7 +44,7 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name + (parent == null ? "(Clone)" : ""))
             { tag = source.tag, activeSelf = source.activeSelf };
-            go.transform.SetParent(parent);
+            go.transform.SetParent(parent, false);
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;

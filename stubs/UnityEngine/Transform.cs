@@ -16,21 +16,19 @@ namespace UnityEngine
         public Transform parent
         {
             get => parentTransform;
-            set
-            {
-                Vector3 p = position;
-                Quaternion r = rotation;
-                SetParent(value);
-                position = p;
-                rotation = r;
-            }
+            set => SetParent(value, true);
         }
 
-        internal void SetParent(Transform value)
+        public void SetParent(Transform value, bool worldPositionStays)
         {
+            Vector3 p = position;
+            Quaternion r = rotation;
             parentTransform?.children.Remove(this);
             parentTransform = value;
             value?.children.Add(this);
+            if (!worldPositionStays) return;
+            position = p;
+            rotation = r;
         }
 
         public Vector3 position
