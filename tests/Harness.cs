@@ -54,6 +54,16 @@ static class Harness
 
     public static int Count(string text, string part) => text.Split(part).Length - 1;
 
+    /// <summary>Runs the action between frames, when the run comes to it; no command.</summary>
+    public static IEnumerable<string> Do(Action action)
+    {
+        action();
+        yield break;
+    }
+
+    /// <summary>The last line of the printed text that starts so.</summary>
+    public static string Line(string text, string start) => text.Split('\n').Last(l => l.StartsWith(start));
+
     class Recorder : TextReader
     {
         readonly IEnumerator<string> commands;
