@@ -3,7 +3,6 @@
 // physics step, Update, Invoke and coroutines, LateUpdate and OnGUI, then ends pending destroys and
 // scene loads. A frame is a fixed 1/60 s, so runs are repeatable.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -21,11 +20,11 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        internal static bool building, quit;
+        internal static bool building;
         static float fixedTime;
 
         public static string sceneName { get; private set; }
-        public static bool hasQuit => quit;
+        public static bool hasQuit { get; internal set; }
         public static IEnumerable<GameObject> allObjects => objects.Where(o => !o.destroyed);
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
@@ -36,8 +35,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToList()) Kill(go);
             objects.Clear(); behaviours.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); loads.Clear();
-            Time.timeScale = 1; Time.time = Time.unscaledTime = fixedTime = 0; Time.frameCount = 0;
-            quit = false;
+            Time.timeScale = 1; Time.time = fixedTime = 0; Time.frameCount = 0;
+            hasQuit = false;
             Input.Clear();
             PlayerPrefs.Load();
         }
@@ -57,7 +56,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             Time.time += Time.deltaTime;
             RunStarts();
             fixedTime += Time.deltaTime;
@@ -191,7 +189,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float fixedDeltaTime => 0.02f;
         public static float time { get; internal set; }
-        internal static float unscaledTime;
         internal static int frameCount;
         internal static bool inFixedStep;
         internal static float unscaledDeltaTime => 1 / 60f;

@@ -32,7 +32,7 @@ namespace UnityEngine
         }
 
         /// <summary>Ends the host's run after the current frame.</summary>
-        public static void Quit() => Engine.quit = true;
+        public static void Quit() => Engine.hasQuit = true;
     }
 
     public static class Screen
