@@ -212,7 +212,7 @@ namespace UnityEngine
         internal string scene;
         public float progress { get; internal set; }
         public bool allowSceneActivation = true;
-        public bool isDone => progress >= 1;
+        internal bool isDone => progress >= 1;
     }
 }
 

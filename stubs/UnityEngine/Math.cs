@@ -149,7 +149,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
+        const float PI = (float)Math.PI;
         internal const float Deg2Rad = PI / 180;
         public static float Abs(float f) => Math.Abs(f);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
