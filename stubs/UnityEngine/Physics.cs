@@ -65,8 +65,9 @@ namespace UnityEngine
         internal static void Step()
         {
             var live = Engine.objects.Where(o => o.activeInHierarchy).ToList();
-            foreach (Rigidbody body in live.SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
-                body.Step(Time.fixedDeltaTime);
+            List<Rigidbody> bodies = live.SelectMany(o => o.components.OfType<Rigidbody>()).ToList();
+            foreach (Rigidbody body in bodies) body.Step(Time.fixedDeltaTime);
+            var moving = new HashSet<GameObject>(bodies.Select(body => body.gameObject));
             List<Collider> colliders = live.SelectMany(o => o.components.OfType<Collider>()).ToList();
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider, Collider)>();
@@ -74,7 +75,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null)) continue;
+                    if (a.gameObject == b.gameObject || (!moving.Contains(a.gameObject) && !moving.Contains(b.gameObject))) continue;
                     if (!Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (!touching.Contains((a, b))) entered.Add((a, b));
