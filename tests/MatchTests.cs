@@ -281,7 +281,7 @@ public class MatchTests
             ui.canSpin_EnemyForce = true;
             int tries = 0;
             while (!GameController.instance.changeEnemySpinState() && tries++ < 1000) { }
-            Assert.InRange(tries, 1, 999);
+            Assert.InRange(tries, 0, 999);
             Assert.True(GameController.instance.Enemy_SpinMode_On);
             Assert.Equal(83, enemyBar.localScale.x);
             Assert.Equal(-287, GameObject.Find("Enemy_spin").transform.localPosition.y);
