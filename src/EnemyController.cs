@@ -178,6 +178,7 @@ public class EnemyController : MonoBehaviour
                     flag_enterPaddle = false;
                     state = EnemyPaddlleState.backToInitPos;//运动完成后回到初始化状态
                     CalculateMove();
+                    break;
                 }
 
                 // flag_enterPaddle is set by OnTriggerEnter once the ball is struck. The paddle

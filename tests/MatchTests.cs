@@ -155,6 +155,19 @@ public class MatchTests
     }
 
     [Fact]
+    public void TheOpponentGivesUpABallOutOfReachAndGoesBackToItsStart()
+    {
+        NewStart();
+        string[] s = Run(ToMatch.Concat(Do(() =>
+        {
+            GameController.instance.pingpong.position = new Vector3(3, 1.5f, 1);
+            EnemyController.instance.setDes(0.8f);
+        })).Append("wait 2"));
+
+        Assert.Contains("enemy (0.00, 1.55, 2.00)", s[^2]);
+    }
+
+    [Fact]
     public void AnInterstitialIsAskedForOnTheThirdMatchEndAndFromTheFifthOn()
     {
         NewStart(platform: "Android");
