@@ -25,11 +25,12 @@ public class ComBineModel : MonoBehaviour
         for(int i = 0; i < meshFilters.Length; i++)
         {
             combines[i].mesh = meshFilters[i].sharedMesh;
-            combines[i].transform = meshFilters[i].transform.localToWorldMatrix;
+            // Into this object's own space, which the renderer below applies once more.
+            combines[i].transform = transform.worldToLocalMatrix * meshFilters[i].transform.localToWorldMatrix;
 
             // Destroy takes effect at the end of the frame, so the meshes above are still readable
-            // during the merge.
-            Destroy( meshFilters[i].gameObject );
+            // during the merge. This object keeps its own filter, which takes the merged mesh.
+            if(meshFilters[i].gameObject != gameObject) Destroy( meshFilters[i].gameObject );
         }
 
         if(transform.GetComponent<MeshFilter>() == null)

@@ -28,10 +28,11 @@ public class CombineMeshRender : MonoBehaviour {
 		for (int i= 0; i<  meshlist.Length; i++)
 		{
 			combines[i].mesh = meshlist[i].sharedMesh;
-			combines[i].transform = meshlist[i].transform.localToWorldMatrix;
+			// Into this object's own space, which its renderer applies once more.
+			combines[i].transform = transform.worldToLocalMatrix * meshlist[i].transform.localToWorldMatrix;
 			// Destroy is deferred to the end of the frame, so these meshes can still be combined
-			// below.
-			Destroy(meshlist[i].gameObject);    //销毁子物体
+			// below. This object keeps its own filter, which takes the merged mesh.
+			if (meshlist[i].gameObject != gameObject) Destroy(meshlist[i].gameObject);    //销毁子物体
 		}
 		
 		

@@ -34,6 +34,15 @@ public class HelperTests
         Assert.Equal(2, mesh.subMeshCount);
         Assert.Equal(new[] { "m1", "m2" }, model.GetComponent<MeshRenderer>().sharedMaterials.Select(m => m.name));
         Assert.True(a == null);
+
+        // A model away from the origin with a mesh of its own keeps it, and is not moved twice.
+        GameObject moved = Part("Moved", null, new Vector3(0, 0, 5), Quaternion.Euler(0, 90, 0), "m0", new Vector3(0, 1, 0));
+        Part("C", moved.transform, new Vector3(1, 0, 0), Quaternion.identity, "m3", Vector3.zero);
+        moved.AddComponent<ComBineModel>();
+        Engine.Frame();
+        Assert.True(moved != null);
+        Near(new Vector3(0, 1, 0), moved.GetComponent<MeshFilter>().mesh.vertices[0]);
+        Near(new Vector3(1, 0, 0), moved.GetComponent<MeshFilter>().mesh.vertices[1]);
     }
 
     [Fact]
@@ -48,6 +57,14 @@ public class HelperTests
         Assert.Equal(8, model.GetComponent<MeshFilter>().mesh.vertices.Length);
         Assert.Null(model.transform.Find("Plane"));
         Assert.NotNull(model.transform.Find("Init_point_Player"));
+
+        // Merged again once moved off the origin: the model stays and its new part is not moved twice.
+        model.transform.localPosition = new Vector3(0, 0, 1);
+        Part("C", model.transform, Vector3.zero, Quaternion.identity, "m3", new Vector3(1, 0, 0));
+        CombineMeshRender.instance.CombineMesh();
+        Engine.Frame();
+        Assert.True(model != null);
+        Near(new Vector3(1, 0, 0), model.GetComponent<MeshFilter>().mesh.vertices[^1]);
     }
 
     [Fact]

@@ -114,6 +114,17 @@ namespace UnityEngine
             };
         }
 
+        /// <summary>The inverse of TRS: undoes the move, then the rotation, then the scale.</summary>
+        internal static Matrix4x4 InverseTRS(Vector3 pos, Quaternion q, Vector3 s)
+        {
+            Vector3 r0 = q * new Vector3(1 / s.x, 0, 0), r1 = q * new Vector3(0, 1 / s.y, 0), r2 = q * new Vector3(0, 0, 1 / s.z);
+            return new Matrix4x4
+            {
+                m = new[] { r0.x, r0.y, r0.z, -Vector3.Dot(r0, pos), r1.x, r1.y, r1.z, -Vector3.Dot(r1, pos),
+                            r2.x, r2.y, r2.z, -Vector3.Dot(r2, pos), 0, 0, 0, 1f }
+            };
+        }
+
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
             var r = new float[16];

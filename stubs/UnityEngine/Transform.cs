@@ -70,6 +70,15 @@ namespace UnityEngine
             }
         }
 
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                Matrix4x4 local = Matrix4x4.InverseTRS(localPosition, localRotation, localScale);
+                return parent == null ? local : local * parent.worldToLocalMatrix;
+            }
+        }
+
         /// <summary>Turns the forward axis towards the point, keeping up as near world up as it can.</summary>
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
