@@ -253,8 +253,8 @@ public class GameController : MonoBehaviour
 					   	  		}
 								Touch_Cancel = false;
 							}
-					 	}else if(Input.GetTouch(0).phase ==TouchPhase.Ended){
-						 	if(Input.GetTouch(0).phase != TouchPhase.Canceled){
+					 	}else{
+						 	if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled){
 							 	Touch_Cancel = true;
 						 	}
 				     	}
