@@ -716,6 +716,8 @@ public class UI_Playing : MonoBehaviour {
 			selectCamObj.SetActive(false);
 			
 			GameData.saveoppCountry(oppCountry);
+			// Escape and the back button leave the pickers alone while the match loads.
+			_currenScene = currentScene.loading;
 			
 			// The loading textures are moved in front at z = -11 and -10 before the scene starts
 			// loading.

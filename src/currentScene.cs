@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu screen that UI_Playing shows; Escape goes back from it.
+/// The menu screen that UI_Playing shows, or loading once a match is chosen; Escape goes back
+/// from a menu screen.
 /// </summary>
 public enum currentScene {
 	main,
@@ -10,5 +11,6 @@ public enum currentScene {
 	help,
 	levelChoose,
 	selectCountry,
-	selectOpponent
+	selectOpponent,
+	loading
 }
