@@ -40,6 +40,7 @@ public class EnemyController : MonoBehaviour
     private float sensitivityTimeMoveToInitPosDicLevel;
     private float sensitivityTimeMoveFaQiuDicLevel;
     private float sensitivityTimeMoveToDesPosDicLevel;
+    private float sensitivityTimeMoveToDesPosNormal;
 
     private bool flag_canTrigger;
     private bool flag_enterPaddle;
@@ -51,6 +52,7 @@ public class EnemyController : MonoBehaviour
     {
         // KillAll stops every DOTween tween in the scene, not just this paddle's.
         DOTween.KillAll();
+        CancelInvoke("changeFalgSelfFaqiu");
 
         flag_CanWork = false;
         flag_canTrigger = false;
@@ -115,6 +117,7 @@ public class EnemyController : MonoBehaviour
         {
             sensitivityTimeMoveToDesPosDicLevel = 1.7f - GameData.gameLevel * 0.4f - GameData.oppCountry * 0.02f;
         }
+        sensitivityTimeMoveToDesPosNormal = sensitivityTimeMoveToDesPosDicLevel;
         // setDesX overwrites this before any serve move reads it.
         X_Move = 100f;
         fuzhu_a = 0;
@@ -255,7 +258,8 @@ public class EnemyController : MonoBehaviour
         // Keeps the paddle target within ±0.85 whatever x is passed in.
         DesPosX = Mathf.Clamp(DesPosX, -0.85f, 0.85f);
 
-        // Once slowed to 1.7 s, the duration stays there. Only Awake and this line assign it.
+        // A slowed shot takes 1.7 s; every other shot takes the level's duration from Awake.
+        sensitivityTimeMoveToDesPosDicLevel = sensitivityTimeMoveToDesPosNormal;
         if (MathUtil.isProbalilityTrue(0.3f) && GameData.gameLevel == 0)//30%几率失败
         {
             sensitivityTimeMoveToDesPosDicLevel = 1.7f;
