@@ -71,8 +71,8 @@ namespace UnityEngine
             Broadcast("Update");
             foreach (var inv in invokes.Where(i => i.time <= Time.time).ToList())
             {
-                invokes.Remove(inv);
-                if (inv.owner != null) Call(inv.owner, inv.method);
+                // One that an earlier call of this frame cancelled is gone from the list.
+                if (invokes.Remove(inv) && inv.owner != null) Call(inv.owner, inv.method);
             }
             RunCoroutines(false);
             RunStarts();
