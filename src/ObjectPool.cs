@@ -26,7 +26,7 @@ public class ObjectPool : MonoBehaviour
 	public GameObject GetObjectBall()
 	{
 		if(currentBall == null){
-			currentBall = Instantiate(ballPrefab,Vector3.zero,Quaternion.identity) as GameObject;
+			currentBall = Instantiate(ballPrefab,Vector3.zero,Quaternion.identity);
 			currentBall.transform.parent = this.transform;	 
 			ballCtrl = currentBall.GetComponent<BallController>();
 		}else{
