@@ -3,11 +3,8 @@ using DG.Tweening;
 
 public class UI_hideSelf : MonoBehaviour {
 
-	public UI_hideSelf () {}
-	
 	public void hide () {
 		// Deactivates the whole object, so this script can't show it again.
 		gameObject.SetActive(false);
-		return;
 	}
 }
