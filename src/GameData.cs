@@ -283,7 +283,7 @@ public class GameData {
 	public const int Ads_Default_Value = 0;
 	public static int adsCount;
 	public static int readadsCount(){
-		return adsCount = PlayerPrefs.GetInt (Ads_Name, 0);
+		return adsCount = PlayerPrefs.GetInt (Ads_Name, Ads_Default_Value);
 	}
 	
 	public static int saveadsCount( int newCount){
@@ -299,7 +299,7 @@ public class GameData {
 	public const int pause_Default_Value = 0;
 	public static int pauseCount;
 	public static int readpauseCount(){
-		return pauseCount = PlayerPrefs.GetInt (pause_Name, 0);
+		return pauseCount = PlayerPrefs.GetInt (pause_Name, pause_Default_Value);
 	}
 	
 	public static int savepauseCount( int newCount){
