@@ -34,10 +34,10 @@ public class BallController : MonoBehaviour
 		/// Table geometry in world units; trajectory times are worked out from the ball's height
 		/// above tableTopY.
 		/// </summary>
-		private const float ballRadius = 3.0e-2f;
 		/** 球半径 */
-		private const float tableTopY = 1.25f;
+		private const float ballRadius = 3.0e-2f;
 		/** 桌子的高度 */
+		private const float tableTopY = 1.25f;
 		private const float Z_player_faqiu = 0;
 		/** 最低点的z，在己方球台 */
 		private const float Z_player_faqiu_step02 = -0.75f;
