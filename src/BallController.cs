@@ -393,9 +393,8 @@ public class BallController : MonoBehaviour
 		private void AddForce_FaqiuPlayer (bool dianJI)
 		{
 				rig.isKinematic = false;
-				float angle = X_angle;
 				// A tap serve may move sideways from the ball's current x by at most ±0.2.
-				angle = Mathf.Clamp (angle, -0.2f, 0.2f);
+				float angle = Mathf.Clamp (X_angle, -0.2f, 0.2f);
 				if (dianJI) {
 						KickBallFaqiu_Player (new Vector3 (myTransform.position.x + angle, tableTopY, Z_player_faqiu));
 				} else {
@@ -729,12 +728,11 @@ public class BallController : MonoBehaviour
 						// Spin pushes against the starting lateral speed, so the curve bends back;
 						// its size is forced into [2.5, 4.5].
 						spin.x = -(Vx / (t_Total / 2));
-						float temp = 0;
-						temp = Mathf.Abs (spin.x);
-						if (temp <= 2.5f) {
+						float spinSize = Mathf.Abs (spin.x);
+						if (spinSize <= 2.5f) {
 								spin.x = Mathf.Sign (spin.x) * 2.5f;
 						}
-						if (temp >= 4.5f) {
+						if (spinSize >= 4.5f) {
 								spin.x = Mathf.Sign (spin.x) * 4.5f;
 						}
 						// Lateral speed at the bounce after spin has acted for the whole flight,
@@ -749,12 +747,11 @@ public class BallController : MonoBehaviour
 						Vx = Sx / t;
 						t_Total = t;
 						spin.x = -(Vx / (t_Total / 2));
-						float temp2 = 0;
-						temp2 = Mathf.Abs (spin.x);
-						if (temp2 <= 2.5f) {
+						float spinSize = Mathf.Abs (spin.x);
+						if (spinSize <= 2.5f) {
 								spin.x = Mathf.Sign (spin.x) * 2.5f;
 						}
-						if (temp2 >= 4.5f) {
+						if (spinSize >= 4.5f) {
 								spin.x = Mathf.Sign (spin.x) * 4.5f;
 						}
 						Vx_spin = Vx + spin.x * t_Total;
