@@ -39,9 +39,7 @@ public class MathUtil{
         long tick = System.DateTime.Now.Ticks;       
         Random.seed = (int)tick;
 
-        float r = 0;
-        r = Random.Range(min, max);
-        return r;
+        return Random.Range(min, max);
     }
 }
 
@@ -636,13 +634,12 @@ public class GameController : MonoBehaviour
 	public bool changeEnemySpinState(){
 		bool flag = false;
 
-        int a = 0;
         if (uiCtrl.canSpin_EnemyForce)
         {
             // Range(1, 100) gives 1..99. The threshold 15 + 5 * level gives 15/99 at level 0 and
             // 25/99 at level 2. The result is always false when canSpin_EnemyForce is false.
-            a = Random.Range(1, 100);//1~99
-            if (a >= 1 && a <= 15 + GameData.gameLevel * 5)//进入高难模式后,这个随机区间会增大
+            int roll = Random.Range(1, 100);//1~99
+            if (roll >= 1 && roll <= 15 + GameData.gameLevel * 5)//进入高难模式后,这个随机区间会增大
             {
                 //进入发力量池改变状态
                 Enemy_SpinMode_On = true;
