@@ -116,14 +116,12 @@ public class UI_Playing : MonoBehaviour {
 		// Nine locks, suffixes 2 to 10; GameObject.Find returns null for an inactive object, so
 		// these must be active at load.
 		for (int i = 2; i<11;i++) {
-			string str = "No2_Lock" + i;
-			locks.Add(GameObject.Find (str));			
+			locks.Add(GameObject.Find ("No2_Lock" + i));			
 		}
 		for (int i = 2; i<11; i++) {
-			string str = "No2_Item" + i;
 			// Throws if any item object is missing, because GetComponent is called on the Find
 			// result.
-			oppItems.Add(GameObject.Find (str).GetComponent<UISprite>());
+			oppItems.Add(GameObject.Find ("No2_Item" + i).GetComponent<UISprite>());
 		}
 
 		set_soundOn = transform.FindChild("Panel_Set/SettingScene2/GameObject/SoundOnBtn").gameObject;
