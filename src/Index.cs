@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Two values that name index_01 and index_02.
+/// Names a table half for DeskTrigger: index_01 the player's, index_02 the opponent's.
 /// </summary>
 public enum Index{
 	index_01,
